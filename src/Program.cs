@@ -38,7 +38,7 @@ namespace Apps
             // The window and its background are transparent, so only the rounded AppView is drawn.
             window.SetTransparency(true);
 
-            int width, height, screenPositionX, ScreenPositionY;
+            int width, height, screenPositionX, screenPositionY;
 
             // In portrait the halves are swapped. Example at 1080x1920: width 960, height 540, X
             // (1080-960)/2 = 60, Y (1920-540)/2 = 690.
@@ -47,7 +47,7 @@ namespace Apps
                 width = DeviceInfo.DisplayHeight / 2;
                 height = DeviceInfo.DisplayWidth / 2;
                 screenPositionX = (DeviceInfo.DisplayWidth - width) / 2;
-                ScreenPositionY = (DeviceInfo.DisplayHeight - height) / 2;
+                screenPositionY = (DeviceInfo.DisplayHeight - height) / 2;
             }
             else
             {
@@ -56,10 +56,10 @@ namespace Apps
                 screenPositionX = (DeviceInfo.DisplayWidth - width) / 2;
                 // Landscape is centered horizontally and raised by TrayApplicationHeight. Example
                 // at 1920x1080: width 960, height 540, X 480, Y 540 minus 360 sp in pixels.
-                ScreenPositionY = DeviceInfo.DisplayHeight - height - TrayApplicationHeight.SpToPx();
+                screenPositionY = DeviceInfo.DisplayHeight - height - TrayApplicationHeight.SpToPx();
             }
 
-            window.WindowPosition = new Position2D(screenPositionX, ScreenPositionY);
+            window.WindowPosition = new Position2D(screenPositionX, screenPositionY);
             window.WindowSize = new Size2D(width, height);
 
             window.BackgroundColor = Color.Transparent;
