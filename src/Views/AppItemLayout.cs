@@ -37,7 +37,7 @@ namespace Apps.Views
 
             // The 0.1 alpha shadow here is replaced by UpdateTheme at the end of the constructor
             // when the id is light or dark.
-            var tempView = new View
+            baseView = new View
             {
                 ThemeChangeSensitive = true,
                 StyleName = "TrayBackGround",
@@ -54,7 +54,6 @@ namespace Apps.Views
                 }
             };
 
-            baseView = tempView;
             this.Add(baseView);
 
             // 8 sp top padding plus 102 sp icon area plus 24 sp label gives 134 sp, inside the 138
